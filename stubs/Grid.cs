@@ -36,6 +36,7 @@ namespace Syncfusion.JavaScript.Web
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
+            // Makes the page render __doPostBack, which the buttons call.
             Page.ClientScript.GetPostBackEventReference(this, "");
             Page.ClientScript.RegisterClientScriptBlock(typeof(Grid), "post", "function ejGridPost(button, eventType, id) { var data = {};"
                 + " button.parentNode.parentNode.querySelectorAll('[data-f]').forEach(function (e) { data[e.dataset.f] = e.type == 'number' ? +e.value : e.value; });"
