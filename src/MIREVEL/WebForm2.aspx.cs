@@ -137,18 +137,18 @@ namespace WebApplication1
                 Orders Edit = new Orders();
                 foreach (KeyValuePair<string, object> keyval in gridEdit)
                 {
-                    if ((string)keyval.Key == "OrderID")
+                    if (keyval.Key == "OrderID")
                     {
                         Edit = cart.Where(p => p.OrderID == (int)keyval.Value).FirstOrDefault<Orders>();
 
                         Edit.OrderID = Convert.ToInt32(keyval.Value);
                     }
 
-                    else if ((string)keyval.Key == "ShipCountry")
+                    else if (keyval.Key == "ShipCountry")
                     {
                         Edit.ShipCountry = Convert.ToString(keyval.Value);
                     }
-                    else if ((string)keyval.Key == "ShipName")
+                    else if (keyval.Key == "ShipName")
                     {
                         Edit.ShipName = Convert.ToString(keyval.Value);
                     }
@@ -160,16 +160,16 @@ namespace WebApplication1
 
                 foreach (KeyValuePair<string, object> keyval in gridEdit)
                 {
-                    if ((string)keyval.Key == "OrderID")
+                    if (keyval.Key == "OrderID")
                     {
                         New.OrderID = Convert.ToInt32(keyval.Value);
                     }
 
-                    else if ((string)keyval.Key == "ShipCountry")
+                    else if (keyval.Key == "ShipCountry")
                     {
                         New.ShipCountry = Convert.ToString(keyval.Value);
                     }
-                    else if ((string)keyval.Key == "ShipName")
+                    else if (keyval.Key == "ShipName")
                     {
                         New.ShipName = Convert.ToString(keyval.Value);
                     }
@@ -182,7 +182,7 @@ namespace WebApplication1
                 Orders Edit = new Orders();
                 foreach (KeyValuePair<string, object> keyval in gridEdit)
                 {
-                    if ((string)keyval.Key == "OrderID")
+                    if (keyval.Key == "OrderID")
                     {
                         Edit = cart.Where(p => p.OrderID == (int)keyval.Value).FirstOrDefault<Orders>();
                         cart.Remove(Edit);
