@@ -106,7 +106,7 @@ namespace WebApplication1
         {
             string value = autoComp.Value;
 
-            System.Web.Script.Serialization.JavaScriptSerializer JSserialize = new System.Web.Script.Serialization.JavaScriptSerializer();
+            JavaScriptSerializer JSserialize = new JavaScriptSerializer();
             object lstSerialize = JSserialize.Deserialize<Object>(value);
 
             EditAction(e.EventType, ((Dictionary<string, object>)e.Arguments)["data"]);
@@ -115,7 +115,7 @@ namespace WebApplication1
         {
             string value = autoComp.Value;
 
-            System.Web.Script.Serialization.JavaScriptSerializer JSserialize = new System.Web.Script.Serialization.JavaScriptSerializer();
+            JavaScriptSerializer JSserialize = new JavaScriptSerializer();
             object lstSerialize = JSserialize.Deserialize<Object>(value);
 
             EditAction(e.EventType, ((Dictionary<string, object>)e.Arguments)["data"]);
